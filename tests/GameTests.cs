@@ -96,10 +96,11 @@ public class GameTests
     public void SharePageSwapsGameOverButtonsAndBackUndoesIt()
     {
         ToLevel();
+        var buttons = new[] { "Share", "Facebook", "Tweet", "ShareBack" };
         Run("press GameOverButton", "press Share");
-        Assert.Equal(new[] { false, true, true, true }, new[] { "Share", "Facebook", "Tweet", "ShareBack" }.Select(Active));
+        Assert.Equal(new[] { false, true, true, true }, buttons.Select(Active));
         Run("press ShareBack");
-        Assert.Equal(new[] { true, false, false, false }, new[] { "Share", "Facebook", "Tweet", "ShareBack" }.Select(Active));
+        Assert.Equal(new[] { true, false, false, false }, buttons.Select(Active));
     }
 
     [Fact]
