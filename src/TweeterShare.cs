@@ -9,6 +9,6 @@ public class TweeterShare : MonoBehaviour {
 	public void Sharetweet(){
 		// Each value is URL-escaped so spaces or symbols in gameName or gameURL cannot break the
 		// query string.
-		Application.OpenURL (Address + "?text=" + WWW.EscapeURL ("Hurraahh! Get " + gameName + " free on Android "+gameURL)  + "&amp;url=" + WWW.EscapeURL ("\t") + "&amp;related=" + WWW.EscapeURL ("\t") + "&amp;lang=" + WWW.EscapeURL ("en"));
+		Application.OpenURL (Address + "?text=" + WWW.EscapeURL ("Hurraahh! Get " + gameName + " free on Android "+gameURL)  + "&url=" + WWW.EscapeURL ("\t") + "&related=" + WWW.EscapeURL ("\t") + "&lang=" + WWW.EscapeURL ("en"));
 	}
 }
